@@ -11,10 +11,10 @@ namespace FenleNix
     {
         private event System.Action<ITask> EventFinished;
         /// <summary>
-        /// Set when the task finishes. Being auto-reset, each Set releases only one WaitOne, so
-        /// only one WaitUntilFinished call returns per finish.
+        /// Set when the task finishes. Being manual-reset, it lets every WaitUntilFinished through
+        /// until a failed task's Retry resets it.
         /// </summary>
-        private AutoResetEvent _event = new AutoResetEvent(false);
+        private ManualResetEvent _event = new ManualResetEvent(false);
 
         protected readonly object _locker = new object();
         private bool _eventFinishedFired = false;
