@@ -70,9 +70,10 @@ namespace FenleNix.fastJSON
                         output.Append(ch);
                         if (quote != null)
                         {
+                            // Only the quote that opened the string closes it.
                             // The quote was just appended at Length - 1. Backslashes are copied
                             // verbatim, so the output holds the same escapes as the input.
-                            if (!IsEscaped(output, output.Length - 1))
+                            if (ch == quote && !IsEscaped(output, output.Length - 1))
                                 quote = null;
                         }
                         else quote = ch;

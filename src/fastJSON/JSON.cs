@@ -6,6 +6,14 @@ namespace FenleNix.fastJSON
 
 	public delegate object Deserialize(string data);
 
+	public static class JSON
+	{
+		public static string Beautify(string input)
+		{
+			return Formatter.PrettyPrint(input);
+		}
+	}
+
 	/// <summary>
 	/// Pairs a member name with its getter and declared type for serialization.
 	/// </summary>
