@@ -34,9 +34,8 @@ namespace FenleNix
 
         public bool Finished
         {
-            // With Infinity the count never reaches zero, so this stays false until the wrapped
-            // task succeeds.
-            get { return _task.Success || _retryCount == 0; }
+            // True once the finished event has fired, so never while a retry is pending or running.
+            get { return _task.Success || _eventFinishedFired; }
         }
 
         public bool Success
@@ -93,8 +92,8 @@ namespace FenleNix
 
         private void FireEventFinished()
         {
-            if (_eventFinished != null) _eventFinished(this);
             _eventFinishedFired = true;
+            if (_eventFinished != null) _eventFinished(this);
         }
     }
 
@@ -125,7 +124,7 @@ namespace FenleNix
 
         public bool Finished
         {
-            get { return _task.Success || _retryCount == 0; }
+            get { return _task.Success || _eventFinishedFired; }
         }
 
         public bool Success
@@ -192,9 +191,9 @@ namespace FenleNix
 
         protected virtual void FireEventFinished()
         {
+            _eventFinishedFired = true;
             if (_eventFinished != null) _eventFinished(this);
             if (_eventFinishedT != null) _eventFinishedT(this);
-            _eventFinishedFired = true;
         }
     }
 }

@@ -162,12 +162,16 @@ namespace FenleNix
         }
 
         /// <summary>
-        /// Listeners are invoked before the flag is set.
+        /// Listeners are invoked before the flag is set, under the lock, so a listener that another
+        /// thread adds meanwhile is called by NotifyWhenFinished once this returns.
         /// </summary>
         protected virtual void FireEventFinished()
         {
-            if(EventFinished != null) EventFinished(this);
-            _eventFinishedFired = true;
+            lock (_locker)
+            {
+                if(EventFinished != null) EventFinished(this);
+                _eventFinishedFired = true;
+            }
         }
     }
 
@@ -222,12 +226,15 @@ namespace FenleNix
         /// </summary>
         protected override void FireEventFinished()
         {
-            if(EventFinishedT != null)
+            lock (_locker)
             {
-                EventFinishedT(this);
-            }
+                if(EventFinishedT != null)
+                {
+                    EventFinishedT(this);
+                }
 
-            base.FireEventFinished();
+                base.FireEventFinished();
+            }
         }
     }
 }

@@ -88,14 +88,20 @@ namespace Tests
             BasicTask task = null;
             task = new BasicTask(() => { runs++; task.Finish(false, "failed"); });
             ITask wrapper = task.RetryIfFailed(2);
+            ITask uncounted = task.RetryIfFailed(-2);
             wrapper.NotifyWhenFinished(t => heard++);
             task.Start();
-            Frames(20, 30.0f);
+            for (int frame = 0; frame < 20; ++frame)
+            {
+                Assert.Equal(heard == 1, wrapper.Finished);
+                Frames(1, 30.0f);
+            }
 
             Assert.Equal(3, runs);
             Assert.Equal(1, heard);
             Assert.False(wrapper.Success);
             Assert.True(wrapper.IsFailed());
+            Assert.True(uncounted.IsFailed());
         }
 
         [Fact]
@@ -126,9 +132,14 @@ namespace Tests
                 if (++runs == 1) task.Finish(false, "failed");
                 else task.FinishSuccessfully("result");
             });
-            task.RetryIfFailed(1).NotifyWhenFinished((ITask<string> t) => result = t.Result);
+            ITask<string> wrapper = task.RetryIfFailed(1);
+            wrapper.NotifyWhenFinished((ITask<string> t) => result = t.Result);
             task.Start();
-            Frames(10, 30.0f);
+            for (int frame = 0; frame < 10; ++frame)
+            {
+                Assert.Equal(result != null, wrapper.Finished);
+                Frames(1, 30.0f);
+            }
 
             Assert.Equal("result", result);
         }
