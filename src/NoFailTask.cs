@@ -20,9 +20,9 @@ namespace FenleNix
 
         public bool Finished
         {
-            // Mirrors the wrapped task, so this can read true with Success false while a retry is
-            // pending. The finished event only fires on success.
-            get { return _task.Finished; }
+            // The finished event only fires on success, so this stays false while a retry is
+            // pending or running.
+            get { return _task.Success; }
         }
 
         public bool Success
@@ -90,7 +90,7 @@ namespace FenleNix
 
         public bool Finished
         {
-            get { return _task.Finished; }
+            get { return _task.Success; }
         }
 
         public bool Success
